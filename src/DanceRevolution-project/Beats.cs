@@ -29,6 +29,7 @@ public class Beats : MonoBehaviour
 		measures = 1;
 		prevTime = offset;
 		Spawner.spawn = false;
+		Confusion.spin = Confusion.zoom = Confusion.wobble = Active.pulse = false;
 	}
 
 	void Update ()
