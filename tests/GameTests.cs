@@ -209,11 +209,17 @@ public class GameTests
 	}
 
 	[Fact]
-	public void TheSongStoppingAt120EndsTheGameWithTheFinalScore()
+	public void TheSongStoppingEndsTheGameWithTheFinalScore()
 	{
 		Run("play", "123.5");
 		Assert.DoesNotContain("Final Score", Program.ScreenText());
 		Run("1");
+		Assert.Contains("End Text (0, 0) text \"<b>Final Score: </b>" + Scoring.score + "\"", Program.ScreenText());
+
+		// A song that stops a little after 120 s ends the game as well.
+		Run("backToMenu", "play");
+		Named("Song").Single().GetComponent<AudioSource>().length = 120.5f;
+		Run("125");
 		Assert.Contains("End Text (0, 0) text \"<b>Final Score: </b>" + Scoring.score + "\"", Program.ScreenText());
 	}
 }

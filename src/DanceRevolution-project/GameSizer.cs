@@ -46,7 +46,7 @@ public class GameSizer : MonoBehaviour
 
 	void Update ()
 	{
-		if (!b.clip.isPlaying && b.clip.time == 120)
+		if (!b.clip.isPlaying && b.clip.time >= 120)
 		{
 			if (endTimer >= 0 && endTimer <= 3)
 			{
