@@ -25,7 +25,7 @@ public class Beats : MonoBehaviour
 	{
 		ps = GetComponentInChildren<ParticleSystem>();
 		clip = GetComponentInChildren<AudioSource>();
-		secondsBetweenBeats = (float)60/(float)bpm;
+		secondsBetweenBeats = (float)60/bpm;
 		measures = 1;
 		prevTime = offset;
 		Spawner.spawn = false;
@@ -81,7 +81,7 @@ public class Beats : MonoBehaviour
 			yield return null;
 		}
 		GameObject go = (GameObject)Instantiate(symbol, transform.position, Quaternion.identity);
-		Vector2 dir = (Vector2)(goals[UnityEngine.Random.Range(0, goals.Length)].gameObject.transform.position - gameObject.transform.position);
+		Vector2 dir = goals[UnityEngine.Random.Range(0, goals.Length)].gameObject.transform.position - gameObject.transform.position;
 		go.GetComponent<Rigidbody2D>().velocity = dir.normalized * 5;
 		yield return null;
 	}
@@ -94,7 +94,7 @@ public class Beats : MonoBehaviour
 		}
 		GameObject go = (GameObject)Instantiate(symbol, transform.position, Quaternion.identity);
 		int r1 = UnityEngine.Random.Range(0, goals.Length);
-		Vector2 dir = (Vector2)(goals[r1].gameObject.transform.position - gameObject.transform.position);
+		Vector2 dir = goals[r1].gameObject.transform.position - gameObject.transform.position;
 		go.GetComponent<Rigidbody2D>().velocity = dir.normalized * 5;
 		if (UnityEngine.Random.value >= 0.3)
 		{
@@ -104,7 +104,7 @@ public class Beats : MonoBehaviour
 			{
 				r2 = UnityEngine.Random.Range(0, goals.Length);
 			}
-			dir = (Vector2)(goals[r2].gameObject.transform.position - gameObject.transform.position);
+			dir = goals[r2].gameObject.transform.position - gameObject.transform.position;
 			go2.GetComponent<Rigidbody2D>().velocity = dir.normalized * 5;
 		}
 		yield return null;

@@ -27,7 +27,7 @@ public class Spawner : MonoBehaviour
 			if (timer > delay + offset)
 			{
 				GameObject go = (GameObject) Instantiate(symbol, transform.position, Quaternion.identity);
-				Vector2 dir = (Vector2) (targets[UnityEngine.Random.Range(0, targets.Length)].gameObject.transform.position - gameObject.transform.position);
+				Vector2 dir = targets[UnityEngine.Random.Range(0, targets.Length)].gameObject.transform.position - gameObject.transform.position;
 				go.GetComponent<Rigidbody2D>().velocity = dir.normalized * 5;
 				offset = UnityEngine.Random.value * maxOffset;
 				offset = (UnityEngine.Random.value >= 0.5) ? offset : -offset;

@@ -53,7 +53,7 @@ public class Symbol : MonoBehaviour
 				gameObject.GetComponent<SpriteRenderer>().color = Color.red;
 				if (Input.GetKeyDown(orangeButton) && !Input.GetKey(blueButton))
 				{
-					int finScore = (int)(100 * (float)(1 - ((2*b.clip.time) - Mathf.Floor(2*b.clip.time))));
+					int finScore = (int)(100 * (1 - ((2*b.clip.time) - Mathf.Floor(2*b.clip.time))));
 					Scoring.score += finScore;
 					animator.text(goal, Color.green, "+"+finScore);
 				}
@@ -68,7 +68,7 @@ public class Symbol : MonoBehaviour
 				gameObject.GetComponent<SpriteRenderer>().color = Color.red;
 				if (Input.GetKeyDown(blueButton) && !Input.GetKey(orangeButton))
 				{
-					int finScore = (int)(100 * (float)(1 - ((2 * b.clip.time) - Mathf.Floor(2 * b.clip.time))));
+					int finScore = (int)(100 * (1 - ((2 * b.clip.time) - Mathf.Floor(2 * b.clip.time))));
 					Scoring.score += finScore;
 					animator.text(goal, Color.green, "+" + finScore);
 
@@ -88,14 +88,14 @@ public class Symbol : MonoBehaviour
 			gameObject.GetComponent<SpriteRenderer>().color = Color.green;
 			validB = true;
 			goal = col.gameObject;
-			maxDist = Vector2.Distance((Vector2)gameObject.transform.position, (Vector2)col.gameObject.transform.position);
+			maxDist = Vector2.Distance(gameObject.transform.position, col.gameObject.transform.position);
 		}
 		if (col.gameObject.layer == 9 && col.gameObject.GetComponent<Active>().activeO)
 		{
 			gameObject.GetComponent<SpriteRenderer>().color = Color.green;
 			validO = true;
 			goal = col.gameObject;
-			maxDist = Vector2.Distance((Vector2)gameObject.transform.position, (Vector2)col.gameObject.transform.position);
+			maxDist = Vector2.Distance(gameObject.transform.position, col.gameObject.transform.position);
 		}
 	}
 
